@@ -72,7 +72,14 @@ public static class Host
             }
             else
             {
-                button.onClick.Invoke();
+                try
+                {
+                    button.onClick.Invoke();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e);
+                }
             }
         }
         else if (w[0] == "meet" || w[0] == "part")
@@ -85,7 +92,7 @@ public static class Host
         }
         else if (w[0] == "send")
         {
-            target.SendMessage(w[2], w.Length > 3 ? (object)Number(w[3]) : null);
+            target.SendMessage(w[2], w.Length > 3 ? w[3] : null);
         }
         else
         {

@@ -175,7 +175,7 @@ namespace UnityEngine
                 {
                     received = true;
                     ParameterInfo[] p = m.GetParameters();
-                    Engine.Call(b, m, p.Length == 0 ? null : new[] { Convert.ChangeType(value, p[0].ParameterType) });
+                    Engine.Call(b, m, p.Length == 0 ? null : new[] { Convert.ChangeType(value, p[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) });
                 }
             }
             if (!received)
@@ -1141,9 +1141,9 @@ namespace UnityEngine
             {
                 return m?.Invoke(b, args);
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Debug.LogError(e.InnerException);
+                Debug.LogError((e as TargetInvocationException)?.InnerException ?? e);
                 return null;
             }
         }
