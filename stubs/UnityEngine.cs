@@ -38,11 +38,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         public static void Destroy(Object obj)
         {
             Engine.pendingDestroy.Add(obj);
@@ -220,11 +215,6 @@ namespace UnityEngine
         {
             get { return gameObject.name; }
             set { gameObject.name = value; }
-        }
-
-        public string tag
-        {
-            get { return gameObject.tag; }
         }
 
         public T GetComponent<T>()
@@ -454,11 +444,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v)
         {
             return new Vector2(v.x, v.y);
-        }
-
-        public override string ToString()
-        {
-            return string.Format("({0:F2}, {1:F2})", x, y);
         }
     }
 
@@ -763,7 +748,7 @@ namespace UnityEngine
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
@@ -846,7 +831,7 @@ namespace UnityEngine
         readonly Dictionary<string, object> extras = new Dictionary<string, object>();
         string action, type;
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             this.className = className;
         }

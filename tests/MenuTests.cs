@@ -23,9 +23,9 @@ public class MenuTests : GameTest
         PlayLevel(1);
         Do("click PauseBtn", "click MainBtn");
         Assert.Same(first, GameManager.Instance);
-        Assert.Single(Engine.Objects.Where(o => o.GetComponent<GameManager>() != null));
-        Assert.Single(Engine.Objects.Where(o => o.GetComponent<AdsManager>() != null));
-        Assert.Single(Engine.Objects.Where(o => o.GetComponent<SoundManager>() != null));
+        Assert.Single(Engine.Objects, o => o.GetComponent<GameManager>() != null);
+        Assert.Single(Engine.Objects, o => o.GetComponent<AdsManager>() != null);
+        Assert.Single(Engine.Objects, o => o.GetComponent<SoundManager>() != null);
     }
 
     [Fact]

@@ -69,7 +69,7 @@ public class PlayTests : GameTest
         Assert.Contains("Unity Ads: video shown", printed);
         Assert.True(Shown("PausePanel") && Shown("IAPButton"));
         Assert.False(Shown("PlayPanel"));
-        Assert.Single(Enumerable.Range(1, 7).Where(n => Shown("Ad" + n)));
+        Assert.Single(Enumerable.Range(1, 7), n => Shown("Ad" + n));
         Assert.Equal(0.0001f, Time.timeScale);
         Do("wait 5");
         Assert.Equal("02:28", Clock());
@@ -95,7 +95,7 @@ public class PlayTests : GameTest
         Assert.Contains("Unity Ads: rewardedVideo shown", Do("wait 1"));
         Do("wait 1.1");
         Assert.True(Shown("ChallengeCompletePanel") && Shown("NextBtn"));
-        Assert.Single(Enumerable.Range(1, 7).Where(n => Shown("Ad" + n)));
+        Assert.Single(Enumerable.Range(1, 7), n => Shown("Ad" + n));
     }
 
     [Fact]
