@@ -49,12 +49,7 @@ public abstract class GameTest : IDisposable
 
     protected string Do(params string[] commands)
     {
-        int from = output.GetStringBuilder().Length;
-        foreach (string command in commands)
-        {
-            Host.Run(command);
-        }
-        return output.ToString().Substring(from);
+        return Calls(() => Array.ForEach(commands, Host.Run));
     }
 
     /// <summary>
