@@ -173,8 +173,12 @@ public static class Scenes
         }
         else
         {
-            level.AddComponent<PointsHandler>().Points = Enumerable.Range(1, 3).Select(i => Obj("Point" + i, level, true, typeof(BoxCollider))).ToArray();
-            level.GetComponent<PointsHandler>().Points.ToList().ForEach(point => point.tag = "Point");
+            PointsHandler points = level.AddComponent<PointsHandler>();
+            points.Points = Enumerable.Range(1, 3).Select(i => Obj("Point" + i, level, true, typeof(BoxCollider))).ToArray();
+            foreach (GameObject point in points.Points)
+            {
+                point.tag = "Point";
+            }
         }
         if (n == 2)
         {

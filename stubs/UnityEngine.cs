@@ -432,8 +432,7 @@ namespace UnityEngine
 
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
         {
-            t = Mathf.Clamp01(t);
-            return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
+            return Vector3.Lerp(a, b, t);
         }
 
         public static implicit operator Vector3(Vector2 v)
@@ -982,7 +981,7 @@ namespace UnityEngine
             List<MonoBehaviour> behaviours = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour b in behaviours.Where(b => !b.started))
             {
-                if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed)
+                if (Live(b))
                 {
                     b.started = true;
                     if (Call(b, Method(b.GetType(), "Start"), null) is IEnumerator routine)
@@ -993,7 +992,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in behaviours.Where(b => b.started))
             {
-                if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed)
+                if (Live(b))
                 {
                     Call(b, Method(b.GetType(), "Update"), null);
                 }
@@ -1024,6 +1023,11 @@ namespace UnityEngine
             {
                 Load();
             }
+        }
+
+        static bool Live(MonoBehaviour b)
+        {
+            return b.enabled && b.gameObject.activeInHierarchy && !b.destroyed;
         }
 
         static void Load()
