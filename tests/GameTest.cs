@@ -60,6 +60,16 @@ public abstract class GameTest : IDisposable
         return Do("click PlayBtn", "click SelectVehicleBtn", "click Level" + level, "wait 1.6");
     }
 
+    /// <summary>
+    /// A saved game where challenges up to N are open, started and taken straight into N.
+    /// </summary>
+    protected void StartWithLevelOpen(int level)
+    {
+        PlayerPrefs.SetInt("Level", level);
+        Start();
+        PlayLevel(level);
+    }
+
     protected string Calls(Action call)
     {
         int from = output.GetStringBuilder().Length;

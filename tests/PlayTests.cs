@@ -15,9 +15,7 @@ public class PlayTests : GameTest
     [Fact]
     public void ChallengeStartsWithItsLevelSpawnTimeAndTracker()
     {
-        PlayerPrefs.SetInt("Level", 3);
-        Start();
-        PlayLevel(3);
+        StartWithLevelOpen(3);
         Assert.True(Shown("Challenge3") && Shown("EightPoolHolderImage") && Shown("MiniMapImage"));
         Assert.False(Shown("Challenge1") || Enumerable.Range(1, 5).Any(n => Shown("MazePoint" + n)));
         Near(Named("Spawn3").transform.position, Named("Car").transform.position);
@@ -28,9 +26,7 @@ public class PlayTests : GameTest
     [Fact]
     public void LevelTimesSplitIntoMinutesAndSecondsAndMazeLevelsShowTheirPoint()
     {
-        PlayerPrefs.SetInt("Level", 33);
-        Start();
-        PlayLevel(33);
+        StartWithLevelOpen(33);
         Assert.Equal("16:40", Clock());
         Assert.False(Shown("EightPoolHolderImage"));
         Do("click PauseBtn", "click MainBtn");
@@ -42,9 +38,7 @@ public class PlayTests : GameTest
     [Fact]
     public void CountdownTicksFromTenSecondsAndFailsAtZero()
     {
-        PlayerPrefs.SetInt("Level", 28);
-        Start();
-        PlayLevel(28);
+        StartWithLevelOpen(28);
         Do("wait 1");
         Assert.Equal("00:19", Clock());
         Do("wait 8.6");
@@ -154,9 +148,7 @@ public class PlayTests : GameTest
     [Fact]
     public void FifteenPocketedBallsCompleteThePool()
     {
-        PlayerPrefs.SetInt("Level", 3);
-        Start();
-        PlayLevel(3);
+        StartWithLevelOpen(3);
         Do("meet 1 Pocket1");
         Assert.False(Shown("BallImage1") || Shown("1"));
         Assert.True(Shown("BallImage2"));
@@ -172,9 +164,7 @@ public class PlayTests : GameTest
     [Fact]
     public void CarInAPocketFailsThePool()
     {
-        PlayerPrefs.SetInt("Level", 3);
-        Start();
-        PlayLevel(3);
+        StartWithLevelOpen(3);
         Do("meet Car Pocket2");
         Assert.Equal(0.1f, Time.timeScale);
         Do("wait 2.1");
@@ -246,9 +236,7 @@ public class PlayTests : GameTest
     [Fact]
     public void CannonFiresAlongItsForwardEveryTwoSeconds()
     {
-        PlayerPrefs.SetInt("Level", 2);
-        Start();
-        PlayLevel(2);
+        StartWithLevelOpen(2);
         Transform point = Named("point").transform;
         List<GameObject> balls = Engine.Objects.Where(o => o.name == "Ball(Clone)").ToList();
         Assert.Single(balls);
@@ -277,9 +265,7 @@ public class PlayTests : GameTest
     [Fact]
     public void ContainerGoesToPointBTurnsAndReturns()
     {
-        PlayerPrefs.SetInt("Level", 2);
-        Start();
-        PlayLevel(2);
+        StartWithLevelOpen(2);
         Transform container = Named("Container").transform;
         float toB = Until(() => (container.position - container.GetComponent<MoveContainer>().pointB).magnitude < 0.01f);
         Assert.InRange(toB, 4.8f, 8.2f);
@@ -292,9 +278,7 @@ public class PlayTests : GameTest
     [Fact]
     public void PendulumSwingsBetweenItsAnglesAndRests()
     {
-        PlayerPrefs.SetInt("Level", 2);
-        Start();
-        PlayLevel(2);
+        StartWithLevelOpen(2);
         Transform pendulum = Named("Pendulum").transform;
         Facing(Quaternion.Euler(-160, 0, 0), pendulum.rotation);
         Do("wait 3.5");
@@ -306,9 +290,7 @@ public class PlayTests : GameTest
     [Fact]
     public void FallingHurdleIsRemovedAfterTheSentTime()
     {
-        PlayerPrefs.SetInt("Level", 2);
-        Start();
-        PlayLevel(2);
+        StartWithLevelOpen(2);
         Do("send FallingHurdle InvokeDestroy 3", "wait 2.8");
         Assert.True(Shown("FallingHurdle"));
         Do("wait 0.3");
