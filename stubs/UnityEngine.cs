@@ -673,7 +673,7 @@ namespace UnityEngine
         {
             get
             {
-                dataPath = dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "ExtremeChallenges");
+                dataPath = dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Game");
                 Directory.CreateDirectory(dataPath);
                 return dataPath;
             }
