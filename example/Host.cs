@@ -13,7 +13,8 @@ public static class Host
 {
     const float FrameTime = 1 / 30f;
     static Dictionary<UnityEngine.Object, string> screen = new Dictionary<UnityEngine.Object, string>();
-    static string scene;
+    static int scene;
+    static bool paused;
 
     public static void Main()
     {
@@ -31,7 +32,8 @@ public static class Host
     public static void Start()
     {
         screen.Clear();
-        scene = null;
+        scene = 0;
+        paused = false;
         Scenes.Register();
         SceneManager.LoadScene("Loading");
         Engine.Frame(FrameTime);
@@ -112,7 +114,8 @@ public static class Host
 
     /// <summary>
     /// Prints what changed since the last command: objects shown, hidden and removed, texts, image
-    /// colours and buttons made (non)interactable.
+    /// colours, buttons made (non)interactable, where objects stand, sounds started and stopped,
+    /// the audio pause and the car camera.
     /// </summary>
     static void Show()
     {
@@ -123,6 +126,9 @@ public static class Host
             Text text = go.GetComponent<Text>();
             Image image = go.GetComponent<Image>();
             Button button = go.GetComponent<Button>();
+            RCC_Camera camera = go.GetComponent<RCC_Camera>();
+            AudioSource source = go.GetComponent<AudioSource>();
+            Transform t = go.transform;
             if (text != null)
             {
                 now[text] = "text \"" + text.text + "\"";
@@ -135,21 +141,38 @@ public static class Host
             {
                 now[button] = button.interactable ? "interactable" : "not interactable";
             }
+            if (camera != null)
+            {
+                now[camera] = "height " + camera.height.ToString("F2") + ", distance " + camera.distance.ToString("F2") + (camera.enabled ? ", enabled" : ", disabled");
+            }
+            if (go.activeInHierarchy)
+            {
+                now[t] = "at " + t.position + ", facing " + t.rotation * Vector3.forward + ", scale " + t.localScale;
+            }
+            if (source != null)
+            {
+                now[source] = (source.isPlaying ? "plays " : "stops ") + source.clip?.name + ", volume " + source.volume.ToString("F2");
+            }
         }
         foreach (KeyValuePair<UnityEngine.Object, string> item in now)
         {
             bool known = screen.TryGetValue(item.Key, out string was);
             Transform parent = (item.Key as GameObject)?.transform.parent;
             bool parentChanged = parent != null && (!screen.TryGetValue(parent.gameObject, out string parentWas) || parentWas != now[parent.gameObject]);
-            if (known ? was != item.Value && !parentChanged : item.Value == "shown" && !parentChanged || item.Key is Text)
+            if (known ? was != item.Value && !parentChanged : item.Value == "shown" && !parentChanged || item.Key is Text || item.Key is AudioSource && item.Value.StartsWith("plays"))
             {
                 Console.WriteLine("  " + item.Key.name + ": " + item.Value);
             }
         }
-        if (scene != SceneManager.GetActiveScene().name)
+        if (paused != AudioListener.pause)
         {
-            scene = SceneManager.GetActiveScene().name;
-            Console.WriteLine("  scene " + scene + " loaded");
+            paused = AudioListener.pause;
+            Console.WriteLine(paused ? "  audio paused" : "  audio resumed");
+        }
+        if (scene != SceneManager.GetActiveScene().handle)
+        {
+            scene = SceneManager.GetActiveScene().handle;
+            Console.WriteLine("  scene " + SceneManager.GetActiveScene().name + " loaded");
         }
         else
         {

@@ -894,6 +894,7 @@ namespace UnityEngine
         internal static string pendingScene;
         internal static string activeScene = "";
         internal static bool loading;
+        internal static int loads;
         static int frameCount;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -1036,6 +1037,7 @@ namespace UnityEngine
             pendingScene = null;
             objects.Where(o => o.transform.parent == null && !o.keptOnLoad).ToList().ForEach(o => o.DestroyNow());
             activeScene = name;
+            loads++;
             List<GameObject> before = objects.ToList();
             loading = true;
             scenes[name]();
@@ -1183,6 +1185,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+        public int handle { get; internal set; }
     }
 
     public static class SceneManager
@@ -1197,7 +1200,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { name = Engine.activeScene };
+            return new Scene { name = Engine.activeScene, handle = Engine.loads };
         }
     }
 }
