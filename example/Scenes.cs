@@ -101,7 +101,8 @@ public static class Scenes
             Set(colors, material, new Material { name = material });
         }
         colors.VehicleColors = new[] { new Color(1, 0, 0), new Color(0, 0, 1), new Color(0, 1, 0), new Color(1, 1, 0), new Color(0, 0, 0), new Color(1, 1, 1), new Color(1, 0.5f, 0), new Color(0.5f, 0, 1) };
-        RotateAoundAndLookAt orbit = Obj("ShowroomCamera", showroom).AddComponent<RotateAoundAndLookAt>();
+        RotateAoundAndLookAt orbit = Obj("ShowroomCamera", showroom, true, typeof(Camera)).AddComponent<RotateAoundAndLookAt>();
+        orbit.gameObject.tag = "MainCamera";
         orbit.transform.position = new Vector3(0, 2, -6);
         orbit.target = platform;
         Obj("TouchCamera", showroom).AddComponent<cameratest>().target = platform;
@@ -145,7 +146,7 @@ public static class Scenes
         GameObject spawns = Obj("Spawns", null);
         car.AddComponent<Player>().PlayerLevelPosition = Enumerable.Range(1, 33).Select(n => Spawn(n, spawns)).ToArray();
         PlayerCameraHandler cameras = car.AddComponent<PlayerCameraHandler>();
-        cameras.rcccamera = Obj("rcccamera", Obj("RCCCamera", null, true, typeof(RCC_Camera)));
+        cameras.rcccamera = Obj("RCCCamera", null, true, typeof(RCC_Camera));
         cameras.Cameras = Enumerable.Range(1, 5).Select(n => Obj("Camera" + n, null, false)).ToArray();
         OpenMazePoints maze = Add<OpenMazePoints>("OpenMazePoints");
         maze.MazePoints = Enumerable.Range(1, 5).Select(n => Obj("MazePoint" + n, null, false)).ToArray();

@@ -195,6 +195,7 @@ public class AdsManager : MonoBehaviour
 
             // AdMob is asked for a new interstitial only when it was not ready. This runs
             // whichever fallback was used.
+            AdmobInterstitial.Destroy();
             InitInterstitial();
         }
     }
@@ -379,6 +380,7 @@ public class AdsManager : MonoBehaviour
                     Advertisement.Show();
                 }
                 // Requests a new AdMob interstitial only when none was loaded.
+                AdmobInterstitial.Destroy();
                 InitInterstitial();
                
             }

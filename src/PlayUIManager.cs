@@ -202,7 +202,7 @@ public class PlayUIManager : MonoBehaviour
             SecondsText.text = (LevelTime % 60).ToString("00");
             MinsText.text = ((LevelTime / 60) % 60).ToString("00");
             // The ticking sound starts once, at ten seconds left, and runs until the timer loop
-            // ends.
+            // ends or the challenge is completed or failed.
             if (LevelTime == 10)
             {
                 TicTocSfx.Play();
@@ -254,6 +254,7 @@ public class PlayUIManager : MonoBehaviour
         if (!ChallengeFailPanel.activeInHierarchy)
         {
             StopCoroutine("Timer");
+            TicTocSfx.Stop();
             // Progress unlocks only when the player beats the highest level reached, so replaying
             // older levels changes nothing.
             if (GameManager.Level == PlayerPrefs.GetInt("Level"))
@@ -303,6 +304,7 @@ public class PlayUIManager : MonoBehaviour
         if (!ChallengeCompletePanel.activeInHierarchy)
         {
             StopCoroutine("Timer");
+            TicTocSfx.Stop();
             GameOverSfx.Play();
             StartCoroutine("Fail");
         }

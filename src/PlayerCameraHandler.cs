@@ -51,10 +51,10 @@ public class PlayerCameraHandler : MonoBehaviour
         }
         else if (CurrentCamera == 7)
         {
+            rcccamera.SetActive(true);
             RCC_Camera camera = (RCC_Camera)FindObjectOfType(typeof(RCC_Camera));
             Cameras[4].SetActive(false);
             camera.cameraSwitchCount = 1;
-            rcccamera.SetActive(true);
         }
         else if (CurrentCamera == 8)
         {
@@ -74,9 +74,9 @@ public class PlayerCameraHandler : MonoBehaviour
         {
             go.SetActive(false);
         }
+        rcccamera.SetActive(true);
         RCC_Camera camera = (RCC_Camera)FindObjectOfType(typeof(RCC_Camera));
         camera.cameraSwitchCount = 0;
-        rcccamera.SetActive(true);
         camera.height = camera.LocalHeight + 15f;
 
     }

@@ -20,16 +20,16 @@ public class cameratest : MonoBehaviour
             Touch touch = Input.GetTouch(0);
 
 			// Touches over UI elements are ignored, so buttons do not move the camera.
-			if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
+			if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(touch.fingerId))
 			{
 			switch (touch.phase)
 			{
 			case TouchPhase.Began:
-			// Screen pixel coordinates are written as a world position, with z fixed at 10.
-			transform.position = new Vector3(touch.position.x, touch.position.y, 10);
+			// The touch point becomes the world point 10 units in front of the main camera.
+			transform.position = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
 			break;
 			case TouchPhase.Moved:
-			transform.position = new Vector3(touch.position.x, touch.position.y, 10);
+			transform.position = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10));
 			break;
 			case TouchPhase.Ended:
             break;

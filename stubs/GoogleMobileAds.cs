@@ -116,6 +116,11 @@ namespace GoogleMobileAds.Api
                 Console.WriteLine("AdMob: interstitial shown");
             }
         }
+
+        public void Destroy()
+        {
+            loaded = false;
+        }
     }
 
     public class RewardBasedVideoAd

@@ -387,6 +387,27 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A perspective camera with a 60 degree vertical field of view on a 1280 x 720 screen; nothing
+    /// is drawn. The main camera is the first active one tagged "MainCamera".
+    /// </summary>
+    public class Camera : Behaviour
+    {
+        const float Width = 1280, Height = 720, FieldOfView = 60;
+
+        public static Camera main
+        {
+            get { return (Camera)Engine.objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera").SelectMany(o => o.components).FirstOrDefault(c => c is Camera); }
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float up = (float)Math.Tan(FieldOfView * Math.PI / 360) * position.z;
+            Vector3 local = new Vector3((position.x / Width * 2 - 1) * up * Width / Height, (position.y / Height * 2 - 1) * up, position.z);
+            return transform.position + transform.rotation * local;
+        }
+    }
+
     public static class AudioListener
     {
         public static bool pause;
@@ -751,6 +772,7 @@ namespace UnityEngine
 
     public struct Touch
     {
+        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -1214,7 +1236,7 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; } = new EventSystem();
 
-        public bool IsPointerOverGameObject()
+        public bool IsPointerOverGameObject(int pointerId)
         {
             return false;
         }

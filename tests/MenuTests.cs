@@ -290,9 +290,10 @@ public class MenuTests : GameTest
     [Fact]
     public void TouchMovesTheCameraAndItLooksAtItsTarget()
     {
-        Start("touch 120 300", "wait 0.1");
-        Transform camera = Named("TouchCamera").transform;
-        Near(new Vector3(120, 300, 10), camera.position);
+        Start("touch 640 360");
+        Transform main = Named("ShowroomCamera").transform, camera = Named("TouchCamera").transform;
+        Near(main.position + main.TransformDirection(Vector3.forward) * 10, camera.position);
+        Do("wait 0.1");
         Near((Named("Platform").transform.position - camera.position).normalized, camera.TransformDirection(Vector3.forward));
     }
 }

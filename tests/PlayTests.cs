@@ -54,6 +54,16 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void CompletingOrCrashingStopsTheTicking()
+    {
+        StartWithLevelOpen(28);
+        Do("wait 10", "meet Car Point1", "meet Car Point2", "meet Car Point3");
+        Assert.False(Part<AudioSource>("TicTocSfx").isPlaying);
+        Do("wait 2.1", "click RestartBtn", "wait 10", "meet Car GameOver");
+        Assert.False(Part<AudioSource>("TicTocSfx").isPlaying);
+    }
+
+    [Fact]
     public void PauseStopsTheClockAndResumeGoesOnFromThere()
     {
         Start();
@@ -119,7 +129,7 @@ public class PlayTests : GameTest
         Assert.Equal(100, camera.distance);
         Assert.Equal(50, camera.height);
         Assert.False(camera.enabled);
-        Assert.True(Shown("rcccamera"));
+        Assert.True(Shown("RCCCamera"));
         Assert.False(Shown("Camera1") || Shown("PlayPanel"));
         Assert.True(Part<AudioSource>("GameOverSfx").isPlaying);
         Assert.Contains("Chartboost: interstitial shown", Do("wait 1"));
@@ -181,10 +191,10 @@ public class PlayTests : GameTest
         {
             Do("click CameraBtn");
             Assert.True(Shown("Camera" + n));
-            Assert.False(Shown("rcccamera") || Shown("Camera" + (n - 1)));
+            Assert.False(Shown("RCCCamera") || Shown("Camera" + (n - 1)));
         }
         Do("click CameraBtn");
-        Assert.True(Shown("rcccamera"));
+        Assert.True(Shown("RCCCamera"));
         Assert.False(Shown("Camera5"));
         Assert.Equal(1, camera.cameraSwitchCount);
         Do("click CameraBtn");
