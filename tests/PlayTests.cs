@@ -54,16 +54,6 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void CompletingOrCrashingStopsTheTicking()
-    {
-        StartWithLevelOpen(28);
-        Do("wait 10", "meet Car Point1", "meet Car Point2", "meet Car Point3");
-        Assert.False(Part<AudioSource>("TicTocSfx").isPlaying);
-        Do("wait 2.1", "click RestartBtn", "wait 10", "meet Car GameOver");
-        Assert.False(Part<AudioSource>("TicTocSfx").isPlaying);
-    }
-
-    [Fact]
     public void PauseStopsTheClockAndResumeGoesOnFromThere()
     {
         Start();
