@@ -15,7 +15,7 @@ public class ActiveVehicles : MonoBehaviour
     public GameObject[] V6;
     public GameObject[] V7;
     public GameObject[] V8;
-    int oo;
+    int LevelShowing;
     void Awake()
     {
         // A value outside 1 to 8, including the 0 that a missing key reads as, leaves every
@@ -54,7 +54,7 @@ public class ActiveVehicles : MonoBehaviour
             }
         // Random.Range with ints excludes the upper bound, so the index runs from 0 to Length-1.
         // An empty Levels array throws here.
-        Levels[oo = Random.Range(0, Levels.Length)].SetActive(true);
+        Levels[LevelShowing = Random.Range(0, Levels.Length)].SetActive(true);
     }
     /// <summary>
     /// Only the groups numbered one below and one above are turned off. Any other group that is
@@ -110,12 +110,12 @@ public class ActiveVehicles : MonoBehaviour
         }
     }
     /// <summary>
-    /// Hides the current backdrop and shows a random one, which may be the same index again. oo
-    /// tracks which backdrop is showing.
+    /// Hides the current backdrop and shows a random one, which may be the same index again.
+    /// LevelShowing tracks which backdrop is showing.
     /// </summary>
     public void Fading()
     {
-        Levels[oo].SetActive(false);
-        Levels[oo = Random.Range(0, Levels.Length)].SetActive(true);
+        Levels[LevelShowing].SetActive(false);
+        Levels[LevelShowing = Random.Range(0, Levels.Length)].SetActive(true);
     }
 }

@@ -63,7 +63,7 @@ public class MoveContainer : MonoBehaviour
         }
         yield return new WaitForSeconds(TimeToWait);
     }
-    IEnumerator RotateContainer(bool a)
+    IEnumerator RotateContainer(bool toFinal)
     {
         if (IsRotateWait)
             yield return new WaitForSeconds(Random.Range(5, 7));
@@ -73,7 +73,7 @@ public class MoveContainer : MonoBehaviour
         while (i < 1.0f)
         {
             i += Time.deltaTime * rate;
-            if (a)
+            if (toFinal)
                 transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(fx, fy, fz), i);
             else
                 transform.rotation = Quaternion.Lerp(Quaternion.Euler(fx, fy, fz), Quaternion.Euler(ix, iy, iz), i);
