@@ -5,7 +5,7 @@ public class CannonBall : MonoBehaviour
     public GameObject Ball;
     public Transform point;
     public float speed = 10;
-    float Delay = 1;
+    float NextFire = 1;
     float rate = 2;
     // Start is called before the first frame update
     void Start()
@@ -18,9 +18,9 @@ public class CannonBall : MonoBehaviour
     {
         // The first shot comes at one second of game time, then one every rate seconds: 1, 3, 5
         // and so on.
-        if (Time.time > Delay)
+        if (Time.time > NextFire)
         {
-            Delay = Time.time + rate;
+            NextFire = Time.time + rate;
 
             Debug.Log("Fire");
            var bullet = Instantiate(Ball, point.transform.position, Ball.transform.rotation);

@@ -5,11 +5,11 @@ public class DestroyFallingHurdles : MonoBehaviour
     [HideInInspector]
     public  float destryafter = 10;
     /// <summary>
-    /// Destroys the whole GameObject gettime seconds after this call.
+    /// Destroys the whole GameObject delay seconds after this call.
     /// </summary>
-    public void InvokeDestroy(float gettime)
+    public void InvokeDestroy(float delay)
     {
-        destryafter = gettime;
+        destryafter = delay;
         Invoke("After", destryafter);
     }
     void After()

@@ -387,9 +387,9 @@ public class MainUIManager : MonoBehaviour
     /// the Left button is hidden at 1 and the Right button at 8. A delta that skips past those ends
     /// matches no branch and leaves the UI unchanged.
     /// </summary>
-    public void LeftRight(int vehicle)
+    public void LeftRight(int delta)
     {
-        VehicleShowing += vehicle;
+        VehicleShowing += delta;
         if (VehicleShowing == 1)
         {
             SelectVehicleBtn.interactable = true;
