@@ -252,10 +252,7 @@ public class AdsManager : MonoBehaviour
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
         // Only logs the reward. No game reward is given here.
-        string type = args.Type;
-        double amount = args.Amount;
-        MonoBehaviour.print(
-            "User rewarded with: " + amount.ToString() + " " + type);
+        print("User rewarded with: " + args.Amount + " " + args.Type);
     }
     public void ShowRewardedVideoAd()
     {
